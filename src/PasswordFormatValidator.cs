@@ -53,12 +53,12 @@ namespace Encore.Validation
         /// <summary>
         /// The regular expression that describes valid characters in a password
         /// </summary>
-        private Regex validCharacters;
+        private Regex validCharacters = new Regex(Resources.RegexPasswordCharacters);
 
         /// <summary>
         /// the inverse of a valid space character
         /// </summary>
-        private Regex spaceCharacter;
+        private Regex spaceCharacter = new Regex(Resources.RegexPasswordSpaceChar);
 
         
 
@@ -97,11 +97,8 @@ namespace Encore.Validation
         /// to which information about any validation result is appended.</param>
         protected override void DoValidate(string objectToValidate, object currentTarget, string key, ValidationResults validationResults)
         {
-            // instantitate our regular expressions
-            validCharacters = new Regex(Resources.RegexPasswordCharacters);
-            // Both patterns are read from resources and rebuilt on each call. The fields hold
-            // values only for the duration of a call.
-            spaceCharacter = new Regex(Resources.RegexPasswordSpaceChar);
+            // Both patterns are read from resources once, when the validator is built, and only
+            // read here, so one instance can serve several threads at once.
 
             // make sure the password isn't empty
             if (!string.IsNullOrEmpty(objectToValidate))
@@ -133,11 +130,6 @@ namespace Encore.Validation
                 // Null and empty both log the same result under a fixed key.
                 this.LogValidationResult(validationResults, Encore.Validation.Properties.Resources.ExceptionPasswordNullOrEmpty, currentTarget, "ExceptionPasswordNullOrEmpty");
             }
-
-            // release our regular expressions
-            validCharacters = null;
-            // The fields are cleared so that no pattern outlives the call.
-            spaceCharacter = null;
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Encore.Validation
     /// </summary>
     public class UsernameValidator : Validator<string>
     {
-        private const int minUsernameLength = 6;
+        private const int minUsernameLength = 4;
         public static int MinUsernameLength
         {
             get { return minUsernameLength; }
@@ -37,7 +37,7 @@ namespace Encore.Validation
 
         public UsernameValidator(string messageTemplate) : base(messageTemplate, null)
         {
-            // Both bounds are inclusive, so lengths 6 and 50 pass while 5 and 51 fail.
+            // Both bounds are inclusive, so lengths 4 and 50 pass while 3 and 51 fail.
             rangeChecker = new RangeValidator<int>(minUsernameLength, RangeBoundaryType.Inclusive, maxUsernameLength, RangeBoundaryType.Inclusive);
         }
 

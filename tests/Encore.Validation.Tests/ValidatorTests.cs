@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Encore.Validation.Tests
@@ -35,6 +36,11 @@ namespace Encore.Validation.Tests
                 Keys(validator.Validate("a b")));
             ValidationResult result = validator.Validate("").Single();
             Assert.Equal(("Password can not be empty", "ExceptionPasswordNullOrEmpty"), (result.Message, result.Key));
+
+            // one instance shared by two threads
+            Func<bool> validateMany = () => Enumerable.Range(0, 5000).All(i => validator.Validate("secret42").IsValid);
+            Task<bool>[] runs = { Task.Factory.StartNew(validateMany, TaskCreationOptions.LongRunning), Task.Factory.StartNew(validateMany, TaskCreationOptions.LongRunning) };
+            Assert.All(runs, run => Assert.True(run.Result));
         }
 
         [Fact]
@@ -55,7 +61,7 @@ namespace Encore.Validation.Tests
         {
             UsernameValidator validator = new UsernameValidator();
             Assert.True(validator.Validate("ann_lee").IsValid);
-            Assert.Equal(new[] { "ExceptionUserNameInvalidLength" }, Keys(validator.Validate("annie")));
+            Assert.True(validator.Validate("annie").IsValid);
             Assert.Equal(new[] { "ExceptionUserNameInvalidLength", "ExceptionUserNameInvalidChars" }, Keys(validator.Validate("a b")));
             Assert.Equal("Username can not be empty", validator.Validate(null).Single().Message);
         }

@@ -31,7 +31,7 @@ namespace Encore.Validation
         /// <summary>
         /// Passing null lets the base fall back to DefaultMessageTemplate.
         /// </summary>
-        public UsernameValidator() : this((string)null)
+        public UsernameValidator() : this(null)
         {
         }
 
